@@ -1,0 +1,93 @@
+using UnityEngine;
+using System.Collections;
+
+public class OtherGamesAdController : MonoBehaviour
+{
+   
+
+	public GameObject bgObj;
+	public TextMesh Text;
+	public GameObject Banner;
+	public GameObject adButton;
+
+	public UILabel label;
+	
+	Vector2 mousePos;
+	RaycastHit hit;
+	
+	string adId ;
+	string adURL = string.Empty;
+ 
+	WWW www;
+ 
+ 	#region  public methods
+
+	private void buttonClicked(){
+		
+		Application.OpenURL(Setting.iconAdvertiseClickUrl); 
+		
+		WWWForm _from = new WWWForm();
+		
+		_from.AddField("game_code", Setting.gameCode);
+		_from.AddField("version", Setting.gameVersionCode);
+		_from.AddField("platform", Application.platform.ToString());
+		_from.AddField("lang", PlayerPrefs.GetString("Language"));
+		_from.AddField("device_id", Setting.deviceId );	
+		_from.AddField("ad_id", Setting.adId.ToString() );	
+		_from.AddField("from", "adButton");
+		
+		www = new WWW(Setting.advertiseURL,_from);
+		
+		print ("other add req");
+		
+	}
+ 
+ 	private void refreshAd ()
+	{
+	
+			www = new WWW(Setting.iconAdvertiseIMG );
+            StartCoroutine(WaitIcon(www, Banner));
+	}
+ 
+ 	public void refresh () 
+ 	{
+		if(Setting.iconAdshowed )
+		{
+			Banner.transform.gameObject.renderer.material.mainTexture =Setting.iconAdTexture;
+			label.text  = Setting.iconAdvertiseLabel.Replace('\n',' ').ToString();
+			adButton.transform.gameObject.SetActiveRecursively (true);
+		}
+	}
+ 
+ 	public void activeAd ( Texture te , string text  , string uri )
+ 	{
+ 		
+		label.text = text.Replace('\n',' ');
+		Setting.iconAdvertiseLabel = label.text;
+	
+		Setting.iconAdshowed = true;
+		Setting.iconAdvertiseClickUrl = uri;
+		Setting.iconAdTexture = te;
+		Banner.transform.gameObject.renderer.material.mainTexture = te;
+		adButton.transform.gameObject.SetActiveRecursively (true);
+ 	}
+ 	#endregion 
+ 
+ 
+   IEnumerator WaitIcon(WWW wwwIcon , GameObject obj )
+   {
+   
+        yield return wwwIcon;
+		
+		if (wwwIcon.error == null)
+		{
+			if(obj != null)
+			{
+				obj.renderer.material.mainTexture = wwwIcon.texture;
+				obj.GetComponent<MeshRenderer>().enabled = true ;
+			}
+		}
+   }
+   
+   
+}
