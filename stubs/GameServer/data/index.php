@@ -1,0 +1,1 @@
+{"primary": "chartboost", "secondary": "admob", "dailyView": "3"}
