@@ -17,7 +17,8 @@ public class GameplayTests : SceneTest
 		Engine.Run(0.2f);
 		Assert.Equal(0, car.tekerOnSol.motorTorque);
 		Engine.TriggerEnter(trigger.gameObject, Scene.Tagged("jeep"));
-		Engine.Run(0.04f);
+		Engine.Frame();
+		Engine.Frame();
 		Assert.Equal(-0.5f, car.tekerArkaSag.motorTorque, 3);
 		Engine.Run(1);
 		Assert.Equal(-10, car.tekerArkaSol.motorTorque, 3);

@@ -386,7 +386,7 @@ namespace UnityEngine
 		/// </summary>
 		public static void Run(float seconds)
 		{
-			for (float end = time + seconds - 0.001f; time < end;) Frame();
+			for (float end = time + seconds; time < end;) Frame();
 		}
 
 		public static void TriggerEnter(GameObject target, GameObject other)

@@ -17,8 +17,12 @@ public static class GameServer
 		listener.Start();
 		new Thread(() =>
 		{
-			try { while (true) Answer(listener.GetContext(), folder); }
-			catch (Exception) when (!listener.IsListening) { }
+			while (listener.IsListening)
+			{
+				// Thrown once the listener is stopped, or when a client goes before its answer.
+				try { Answer(listener.GetContext(), folder); }
+				catch (Exception e) when (e is HttpListenerException || e is ObjectDisposedException) { }
+			}
 		}) { IsBackground = true }.Start();
 		return listener;
 	}
