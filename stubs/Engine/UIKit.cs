@@ -6,7 +6,6 @@ using UnityEngine;
 public class UISlider : MonoBehaviour
 {
 	public GameObject eventReceiver;
-	public string functionName = "OnSliderChange";
 	float value = 1f;
 
 	/// <summary>
@@ -20,7 +19,7 @@ public class UISlider : MonoBehaviour
 			float clamped = Math.Clamp(value, 0f, 1f);
 			if (clamped == this.value) return;
 			this.value = clamped;
-			if (eventReceiver != null) eventReceiver.SendMessage(functionName);
+			if (eventReceiver != null) eventReceiver.SendMessage("OnSliderChange");
 		}
 	}
 }

@@ -45,7 +45,7 @@ namespace UnityEngine
 		public Ray(Vector3 origin, Vector3 direction) { this.origin = origin; this.direction = direction; }
 	}
 
-	public struct RaycastHit { public Transform transform; public float distance; }
+	public struct RaycastHit { public Transform transform; }
 
 	public class Collision { public GameObject gameObject; }
 
@@ -263,7 +263,7 @@ namespace UnityEngine
 				if (Slab(ray.origin.x, ray.direction.x, min.x, max.x, ref near, ref far) && Slab(ray.origin.y, ray.direction.y, min.y, max.y, ref near, ref far)
 					&& Slab(ray.origin.z, ray.direction.z, min.z, max.z, ref near, ref far))
 				{
-					hit = new RaycastHit { transform = box.transform, distance = near };
+					hit = new RaycastHit { transform = box.transform };
 					distance = near;
 				}
 			}
@@ -314,7 +314,6 @@ namespace UnityEngine
 			catch (Exception e) { return (new byte[0], e.Message); }
 		}
 
-		public bool isDone => request.IsCompleted;
 		public string error => request.Result.error;
 		public string text => Encoding.UTF8.GetString(request.Result.bytes);
 		public Texture texture => new Texture(request.Result.bytes);
