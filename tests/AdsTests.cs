@@ -98,11 +98,12 @@ public class AdsTests : SceneTest
 	public void Popup_closes_on_No_or_Escape_keeping_earlier_ad_ids()
 	{
 		PlayerPrefs.SetString("Advertise", "{\"5\":\"1\"}");
-		Scene.Popup(Scene.AdIcon());
+		Popup popup = Scene.Popup(Scene.AdIcon());
 		Assert.Contains("old={\"5\":\"1\"}", Output(() => Engine.Run(0.3f)));
 		Scene.Tap(500, 200);
 		Engine.Run(0.6f);
 		Assert.Null(GameObject.Find("Popup"));
+		Assert.True(popup.pubUICam.useMouse && popup.pubUICam.useTouch);
 		Hashtable closed = (Hashtable)OldPrime31.Json.jsonDecode(PlayerPrefs.GetString("Advertise"));
 		Assert.True(closed.ContainsKey("5") && closed.ContainsKey("7"));
 

@@ -123,6 +123,7 @@ public class Popup : MonoBehaviour
 	{
 		if(string.IsNullOrEmpty(adId))
 			return;
+		pubUICam.useMouse = true;
 		pubUICam.useTouch = true;
 		
 		Hashtable ads = new Hashtable();
