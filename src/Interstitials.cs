@@ -206,7 +206,7 @@ public class Interstitials : MonoBehaviour
 	void checkNetworks()
 	{
 		Debug.Log ("checkNetworks");
-		WWW www = new WWW ("http://gamecenter.example/parkingmadness/index.php?cmd=adnetworks&v=" + 6);
+		WWW www = new WWW ("http://gamecenter.example/parkingmadness/index.php?cmd=adnetworks&v=" + Setting.gameVersionCode);
 		StartCoroutine(WaitForAdNetworksInfo(www));
 	}
 	

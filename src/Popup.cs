@@ -241,12 +241,12 @@ public class Popup : MonoBehaviour
 					
 					if((string)AdInfo["icon"] != string.Empty)
 					{
-						www = new WWW("http://promo.example/advertise/img/" + (string)AdInfo["icon"]);
+						www = new WWW(Setting.advertiseIMG + (string)AdInfo["icon"]);
 						StartCoroutine(WaitIcon(www, Icon));
 					}
 					else if((string)AdInfo["banner"] != string.Empty)
 					{
-						www = new WWW("http://promo.example/advertise/img/" + (string)AdInfo["banner"]);
+						www = new WWW(Setting.advertiseIMG + (string)AdInfo["banner"]);
 						StartCoroutine(WaitIcon(www, Banner));
 					}
 					
