@@ -26,17 +26,17 @@ public class OtherGamesAdController : MonoBehaviour
 		
 		Application.OpenURL(Setting.iconAdvertiseClickUrl); 
 		
-		WWWForm _from = new WWWForm();
+		WWWForm form = new WWWForm();
 		
-		_from.AddField("game_code", Setting.gameCode);
-		_from.AddField("version", Setting.gameVersionCode);
-		_from.AddField("platform", Application.platform.ToString());
-		_from.AddField("lang", PlayerPrefs.GetString("Language"));
-		_from.AddField("device_id", Setting.deviceId );	
-		_from.AddField("ad_id", Setting.adId.ToString() );	
-		_from.AddField("from", "adButton");
+		form.AddField("game_code", Setting.gameCode);
+		form.AddField("version", Setting.gameVersionCode);
+		form.AddField("platform", Application.platform.ToString());
+		form.AddField("lang", PlayerPrefs.GetString("Language"));
+		form.AddField("device_id", Setting.deviceId );	
+		form.AddField("ad_id", Setting.adId.ToString() );	
+		form.AddField("from", "adButton");
 		
-		www = new WWW(Setting.advertiseURL,_from);
+		www = new WWW(Setting.advertiseURL,form);
 		
 		print ("other add req");
 		
@@ -54,7 +54,7 @@ public class OtherGamesAdController : MonoBehaviour
 		if(Setting.iconAdshowed )
 		{
 			Banner.transform.gameObject.renderer.material.mainTexture =Setting.iconAdTexture;
-			label.text  = Setting.iconAdvertiseLabel.Replace('\n',' ').ToString();
+			label.text  = Setting.iconAdvertiseLabel.Replace('\n',' ');
 			adButton.transform.gameObject.SetActiveRecursively (true);
 		}
 	}

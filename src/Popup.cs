@@ -133,9 +133,9 @@ public class Popup : MonoBehaviour
 			ads = (Hashtable)OldPrime31.Json.jsonDecode(PlayerPrefs.GetString("Advertise", string.Empty));
 		}
 		
-		if(!ads.ContainsKey(adId.ToString()))
+		if(!ads.ContainsKey(adId))
 		{
-			ads.Add(adId.ToString(), "1");
+			ads.Add(adId, "1");
 		}				
 
 		PlayerPrefs.SetString("Advertise", Prime31.Json.jsonEncode(ads));		
@@ -155,16 +155,16 @@ public class Popup : MonoBehaviour
 	public void clickedAdvertise()
 	{
 		
-		WWWForm _from = new WWWForm();
+		WWWForm form = new WWWForm();
 		
-		_from.AddField("game_code", Setting.gameCode);
-		_from.AddField("version", Setting.gameVersionCode);
-		_from.AddField("platform", Application.platform.ToString());
-		_from.AddField("lang", PlayerPrefs.GetString("Language"));
-		_from.AddField("device_id", Setting.deviceId );	
-		_from.AddField("ad_id", adId.ToString() );	
+		form.AddField("game_code", Setting.gameCode);
+		form.AddField("version", Setting.gameVersionCode);
+		form.AddField("platform", Application.platform.ToString());
+		form.AddField("lang", PlayerPrefs.GetString("Language"));
+		form.AddField("device_id", Setting.deviceId );	
+		form.AddField("ad_id", adId.ToString() );	
 	
-		www = new WWW(Setting.advertiseURL,_from);
+		www = new WWW(Setting.advertiseURL,form);
 		
 	}
 
@@ -176,16 +176,16 @@ public class Popup : MonoBehaviour
 		PlayerPrefs.SetString("Language", "Turkish");
 		
 			
-		WWWForm _from = new WWWForm();
+		WWWForm form = new WWWForm();
 		
-		_from.AddField("game_code", Setting.gameCode);
-		_from.AddField("version", Setting.gameVersionCode);
-		_from.AddField("platform", Application.platform.ToString());
-		_from.AddField("lang", PlayerPrefs.GetString("Language"));
-		_from.AddField("device_id", Setting.deviceId );	
-		_from.AddField("old", PlayerPrefs.GetString("Advertise", string.Empty) );	
+		form.AddField("game_code", Setting.gameCode);
+		form.AddField("version", Setting.gameVersionCode);
+		form.AddField("platform", Application.platform.ToString());
+		form.AddField("lang", PlayerPrefs.GetString("Language"));
+		form.AddField("device_id", Setting.deviceId );	
+		form.AddField("old", PlayerPrefs.GetString("Advertise", string.Empty) );	
 	
-		www = new WWW(Setting.advertiseURL,_from);
+		www = new WWW(Setting.advertiseURL,form);
 		
 		StartCoroutine(WaitAdvertise(www));
 		

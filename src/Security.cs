@@ -212,7 +212,7 @@ public class Security {
 	public static String getString(object val)
 	{
 		if (val != null) {
-			return (String)val.ToString();
+			return val.ToString();
 		}
 		return String.Empty;
 	}
