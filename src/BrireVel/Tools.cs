@@ -32,11 +32,11 @@ namespace BrireVel
 		}
 		
 		
-		public static bool IsToucTexture(Rect obj, Touch drags){
+		public static bool IsToucTexture(Rect obj, Touch touch){
 			
 			// Touch y counts from the bottom and GUI Rects from the top, so y is flipped. On a
 			// 1080-high screen, touch y 100 becomes 980.
-			Vector2 guiPosition = new Vector2(drags.position.x, Screen.height - drags.position.y);
+			Vector2 guiPosition = new Vector2(touch.position.x, Screen.height - touch.position.y);
 			
 			if(obj.Contains(guiPosition)){
 				return true;
